@@ -106,13 +106,18 @@ public static class Program
 		List<GameObject> shown = new List<GameObject>();
 		foreach (GameObject go in EngineHost.Objects)
 			if (Visible(go) && go.GetComponent<PlayingObject>() == null) shown.Add(go);
-		shown.Sort((a, b) => EngineHost.ToScreen(b.transform.position).y.CompareTo(EngineHost.ToScreen(a.transform.position).y));
+		shown.Sort((a, b) =>
+		{
+			Vector2 pa = EngineHost.ToScreen(a.transform.position), pb = EngineHost.ToScreen(b.transform.position);
+			return Mathf.RoundToInt(pa.y) != Mathf.RoundToInt(pb.y) ? pb.y.CompareTo(pa.y) : pa.x.CompareTo(pb.x);
+		});
 		foreach (GameObject go in shown)
 		{
 			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
 			TextMesh mesh = go.GetComponent<TextMesh>();
-			if (text != null) s.AppendFormat("  {0}: \"{1}\"\n", go.name, text.text.Replace("\n", "\\n"));
-			else if (mesh != null) s.AppendFormat("  {0}: \"{1}\"\n", go.name, mesh.text);
+			string name = go.transform.parent == null ? go.name : go.transform.parent.name + "/" + go.name;
+			if (text != null) s.AppendFormat("  {0}: \"{1}\"\n", name, text.text.Replace("\n", "\\n"));
+			else if (mesh != null) s.AppendFormat("  {0}: \"{1}\"\n", name, mesh.text);
 		}
 		StringBuilder sprites = new StringBuilder();
 		foreach (GameObject go in shown)

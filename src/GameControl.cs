@@ -49,6 +49,11 @@ public class GameControl : MonoBehaviour
 		}
 	}
 	
+	void Start()
+	{
+		Load();
+	}
+	
 	/// <summary>
 	/// Fresh progress: the level arrays are sized NumberOLevels and only level index 0 is unlocked.
 	/// </summary>
