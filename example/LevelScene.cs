@@ -11,7 +11,7 @@ public static class LevelScene
 {
 	class Level
 	{
-		public int moves = 20, coins;
+		public int moves = 20, coins = 2;
 		public FurrColor[] goals;
 		public int[] counts;
 		public string[] board, jelly;
@@ -22,7 +22,7 @@ public static class LevelScene
 
 	static readonly Level[] Levels =
 	{
-		new Level { moves = 15, goals = new[] { FurrColor.Red }, counts = new[] { 10 },
+		new Level { moves = 15, coins = 0, goals = new[] { FurrColor.Red }, counts = new[] { 10 },
 			board = new[] { "rgobvwr", "obvrrgo", "vwrrobv", "rgobrbr", "obvwrgo", "vwrgobv", "*gobvwr" },
 			spawn = new[] { "", "", "", "rgrr", "r", "g", "" } },
 		new Level { coins = 3, goals = new[] { FurrColor.Red, FurrColor.Blue }, counts = new[] { 12, 6 },

@@ -91,7 +91,8 @@ public static class Program
 	static bool Visible(GameObject go)
 	{
 		Renderer r = go.GetComponent<Renderer>();
-		if (!go.activeInHierarchy || (r != null && !r.enabled)) return false;
+		tk2dClippedSprite clipped = go.GetComponent<tk2dClippedSprite>();
+		if (!go.activeInHierarchy || (r != null && !r.enabled) || (clipped != null && clipped.ClipRect.width <= clipped.ClipRect.x)) return false;
 		Vector2 p = EngineHost.ToScreen(go.transform.position);
 		return p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height;
 	}
@@ -111,20 +112,17 @@ public static class Program
 			Vector2 pa = EngineHost.ToScreen(a.transform.position), pb = EngineHost.ToScreen(b.transform.position);
 			return Mathf.RoundToInt(pa.y) != Mathf.RoundToInt(pb.y) ? pb.y.CompareTo(pa.y) : pa.x.CompareTo(pb.x);
 		});
-		foreach (GameObject go in shown)
-		{
-			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
-			TextMesh mesh = go.GetComponent<TextMesh>();
-			string name = go.transform.parent == null ? go.name : go.transform.parent.name + "/" + go.name;
-			if (text != null) s.AppendFormat("  {0}: \"{1}\"\n", name, text.text.Replace("\n", "\\n"));
-			else if (mesh != null) s.AppendFormat("  {0}: \"{1}\"\n", name, mesh.text);
-		}
 		StringBuilder sprites = new StringBuilder();
 		foreach (GameObject go in shown)
 		{
+			string name = go.transform.parent == null ? go.name : go.transform.parent.name + "/" + go.name;
+			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
+			TextMesh mesh = go.GetComponent<TextMesh>();
 			tk2dSprite sprite = go.GetComponent<tk2dSprite>();
+			if (text != null) s.AppendFormat("  {0}: \"{1}\"\n", name, text.text.Replace("\n", "\\n"));
+			else if (mesh != null) s.AppendFormat("  {0}: \"{1}\"\n", name, mesh.text);
 			if (sprite != null && !string.IsNullOrEmpty(sprite.CurrentSprite) && !go.name.StartsWith("Jelly"))
-				sprites.AppendFormat(" {0}={1}", go.name, sprite.CurrentSprite);
+				sprites.AppendFormat(" {0}={1}", name, sprite.CurrentSprite);
 		}
 		if (sprites.Length > 0) s.Append("  sprites:").Append(sprites).Append('\n');
 		if (ColumnManager.instance != null && ColumnManager.instance.gameColumns != null) s.Append(Board());

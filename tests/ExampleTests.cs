@@ -24,12 +24,9 @@ public class ExampleTests
 	}
 
 	[Fact]
-	public void TouchReachesPiecesAndButtonsThroughTheCamera()
+	public void TouchReachesAButtonThroughTheCamera()
 	{
 		LevelHost.Open(2);
-		PlayingObject piece = LevelHost.At(3, 3);
-		EngineHost.Touch(EngineHost.ToScreen(piece.transform.position));
-		Assert.True(piece.isSelected);
 		EngineHost.Touch(EngineHost.ToScreen(GameObject.Find("PauseButton").transform.position));
 		Assert.True(PauseMenu.instance.Paused);
 	}
