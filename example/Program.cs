@@ -88,12 +88,11 @@ public static class Program
 		EngineHost.Drag(from, from + step);
 	}
 
-	static bool Visible(GameObject go)
+	static bool Visible(GameObject go, Vector2 p)
 	{
 		Renderer r = go.GetComponent<Renderer>();
 		tk2dClippedSprite clipped = go.GetComponent<tk2dClippedSprite>();
 		if (!go.activeInHierarchy || (r != null && !r.enabled) || (clipped != null && clipped.ClipRect.width <= clipped.ClipRect.x)) return false;
-		Vector2 p = EngineHost.ToScreen(go.transform.position);
 		return p.x >= 0 && p.x <= UnityEngine.Screen.width && p.y >= 0 && p.y <= UnityEngine.Screen.height;
 	}
 
@@ -105,13 +104,14 @@ public static class Program
 		StringBuilder s = new StringBuilder();
 		s.AppendFormat("== scene {0} \"{1}\", {2:F2} s{3}\n", Application.loadedLevel, Application.loadedLevelName, Time.time, Time.timeScale == 0 ? ", paused" : "");
 		List<GameObject> shown = new List<GameObject>();
+		Dictionary<GameObject, Vector2> at = new Dictionary<GameObject, Vector2>();
+		Camera camera = Camera.main;
 		foreach (GameObject go in EngineHost.Objects)
-			if (Visible(go) && go.GetComponent<PlayingObject>() == null) shown.Add(go);
-		shown.Sort((a, b) =>
 		{
-			Vector2 pa = EngineHost.ToScreen(a.transform.position), pb = EngineHost.ToScreen(b.transform.position);
-			return Mathf.RoundToInt(pa.y) != Mathf.RoundToInt(pb.y) ? pb.y.CompareTo(pa.y) : pa.x.CompareTo(pb.x);
-		});
+			at[go] = camera.WorldToScreenPoint(go.transform.position);
+			if (Visible(go, at[go]) && go.GetComponent<PlayingObject>() == null) shown.Add(go);
+		}
+		shown.Sort((a, b) => Mathf.RoundToInt(at[a].y) != Mathf.RoundToInt(at[b].y) ? at[b].y.CompareTo(at[a].y) : at[a].x.CompareTo(at[b].x));
 		StringBuilder sprites = new StringBuilder();
 		foreach (GameObject go in shown)
 		{
@@ -133,7 +133,7 @@ public static class Program
 
 	/// <summary>
 	/// One cell a piece, rows from the top, column 0 at the left: the colour's letter (C a coin),
-	/// then | or - for a ninja, * for a bomber, ? for a shuffler, then i or b under ice or a box.
+	/// then | or - for a ninja, * for a bomber, ? for a shuffler, ! for a hint, then i or b under ice or a box.
 	/// </summary>
 	public static string Board()
 	{
@@ -148,6 +148,7 @@ public static class Program
 			{
 				PlayingObject p = c != null && c.playingObjectsScript != null && row < c.playingObjectsScript.Length ? c.playingObjectsScript[row] : null;
 				string cell = p == null ? "." : Letter(p);
+				if (p != null && (Hinted(HintManager.instance.hintIndicator1, p) || Hinted(HintManager.instance.hintIndicator2, p))) cell += "!";
 				if (c != null && c.jellyObjects != null && row < c.jellyObjects.Length && c.jellyObjects[row] != null) cell += "i";
 				if (c != null && c.jellyObjects2 != null && row < c.jellyObjects2.Length && c.jellyObjects2[row] != null) cell += "b";
 				s.Append(cell.PadRight(4));
@@ -155,6 +156,11 @@ public static class Program
 			s.Append('\n');
 		}
 		return s.ToString();
+	}
+
+	static bool Hinted(tk2dSprite hint, PlayingObject p)
+	{
+		return hint.renderer.enabled && Vector2.Distance(hint.transform.position, p.transform.position) < 0.1f;
 	}
 
 	static string Letter(PlayingObject p)

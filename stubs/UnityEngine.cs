@@ -440,7 +440,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static int pendingLevel = -1;
 		internal static bool building;
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		internal static int SceneIndex(string name)
 		{
@@ -451,7 +451,7 @@ namespace UnityEngine
 
 		internal static MethodInfo Method(Type type, string name, int args)
 		{
-			string key = type.FullName + ":" + name + ":" + args;
+			(Type, string, int) key = (type, name, args);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)
