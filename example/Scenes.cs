@@ -27,7 +27,7 @@ public static class Scenes
 	{
 		GameControl control = new GameObject("GameControl").AddComponent<GameControl>();
 		control.NumberOLevels = NumberOfLevels;
-		control.CoinLockedLevels = new Vector2[] { new Vector2(6, 10), new Vector2(11, 30) };
+		control.CoinLockedLevels = new Vector2[] { new Vector2(6, 10), new Vector2(11, 20) };
 
 		SoundFxManager sound = new GameObject("SoundFxManager").AddComponent<SoundFxManager>();
 		sound.BoomSound = Sources(sound, "Boom", 5);

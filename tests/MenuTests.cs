@@ -164,7 +164,7 @@ public class MenuLevelTests
 		Assert.False(MenuHost.Part(8, "Star1").renderer.enabled);
 		Assert.False(MenuHost.Part(11, "Star1").renderer.enabled);
 		Assert.True(MenuHost.Part(11, "CoinBlockerBg").renderer.enabled);
-		Assert.Equal("30", MenuHost.Part(11, "Coin_pt").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("20", MenuHost.Part(11, "Coin_pt").GetComponent<tk2dTextMesh>().text);
 	}
 }
 
