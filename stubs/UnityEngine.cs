@@ -9,9 +9,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-
 	public class Object
 	{
 		string objectName = "";
@@ -37,12 +34,10 @@ namespace UnityEngine
 			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
 			go.transform.root.gameObject.keep = true;
 		}
-		public static Object Instantiate(Object original) { return Engine.Copy(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Engine.Copy(original, new KeyValuePair<Vector3, Quaternion>(position, rotation));
 		}
-		public static T FindObjectOfType<T>() where T : Object { T[] all = FindObjectsOfType<T>(); return all.Length > 0 ? all[0] : null; }
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			List<T> found = new List<T>();
@@ -72,7 +67,6 @@ namespace UnityEngine
 		void Attach(Component c) { c.go = this; components.Add(c); }
 
 		internal bool IsAsset { get { return transform.root.gameObject.asset; } }
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value)
 		{
@@ -111,13 +105,11 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T && !c.destroyed) list.Add((T)c);
 			return list.ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : Component { T[] all = transform.GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : null; }
 		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(); }
 		public Renderer renderer { get { return GetComponent<Renderer>() ?? AddComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public void SendMessage(string method) { Engine.Send(this, method, null); }
-		public void SendMessage(string method, object value) { Engine.Send(this, method, new[] { value }); }
 
 		public static GameObject Find(string name)
 		{
@@ -138,13 +130,10 @@ namespace UnityEngine
 		public Camera camera { get { return go.camera; } }
 		public Collider collider { get { return go.collider; } }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(); }
 		public void SendMessage(string method) { go.SendMessage(method); }
-		public void SendMessage(string method, object value) { go.SendMessage(method, value); }
 	}
 
 	public class Behaviour : Component
@@ -156,15 +145,12 @@ namespace UnityEngine
 	{
 		internal bool engineAwoken, engineStarted;
 
-		public void Invoke(string method, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = method, due = Time.time + time, repeat = -1 }); }
-		public void InvokeRepeating(string method, float time, float rate) { Engine.invokes.Add(new Engine.Invocation { target = this, method = method, due = Time.time + time, repeat = rate }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(c => c.target == this); }
-		public void CancelInvoke(string method) { Engine.invokes.RemoveAll(c => c.target == this && c.method == method); }
+		public void Invoke(string method, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = method, due = Time.time + time }); }
 		public bool IsInvoking(string method) { return Engine.invokes.Exists(c => c.target == this && c.method == method); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
@@ -196,9 +182,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
-		public void Rotate(Vector3 e) { Rotate(e.x, e.y, e.z); }
 
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) { return Find(name); }
@@ -214,7 +198,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 		public new T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
@@ -327,13 +310,11 @@ namespace UnityEngine
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit); }
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public bool mute, loop;
-		public float volume = 1;
 		float playingUntil = -1;
 		public void Play() { playingUntil = loop ? float.MaxValue : Time.realtimeSinceStartup + 1f; }
 		public void Stop() { playingUntil = -1; }
@@ -353,14 +334,11 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public TextAnchor anchor;
-		public Color color = Color.white;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 	}
 
 	public static class Time
@@ -370,7 +348,6 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
 	public static class SleepTimeout
@@ -387,7 +364,7 @@ namespace UnityEngine
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, WebGLPlayer }
+	public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -405,12 +382,11 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, Escape, Home, Menu, Space, Return }
+	public enum KeyCode { None, Escape, Home, Menu }
 
 	public static class Input
 	{
@@ -419,8 +395,6 @@ namespace UnityEngine
 		internal static bool mouseHeld, mouseDown, mouseUp;
 		public static Vector3 mousePosition { get; internal set; }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-		public static int touchCount { get { return touchList.Length; } }
-		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static bool GetKey(KeyCode key) { return key != KeyCode.None && keyHeld == key; }
 		public static bool GetKeyDown(KeyCode key) { return GetKey(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
@@ -431,7 +405,7 @@ namespace UnityEngine
 	// The engine's own bookkeeping.
 	internal static class Engine
 	{
-		internal class Invocation { public MonoBehaviour target; public string method; public float due, repeat; }
+		internal class Invocation { public MonoBehaviour target; public string method; public float due; }
 
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -508,8 +482,8 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> pair in map)
 			{
 				if (!(pair.Key is Component) || pair.Key is Transform) continue;
-				foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+				foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (!f.IsNotSerialized && !f.IsInitOnly)
 						f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
 				if (pair.Value is MonoBehaviour) added.Add((MonoBehaviour)pair.Value);
 			}
@@ -589,7 +563,6 @@ namespace UnityEngine
 		internal static void Frame(Action beforeUpdate)
 		{
 			float dt = EngineHost.FrameTime;
-			Time.frameCount++;
 			Time.unscaledDeltaTime = dt;
 			Time.realtimeSinceStartup += dt;
 			Time.deltaTime = dt * Time.timeScale;
@@ -603,7 +576,7 @@ namespace UnityEngine
 			foreach (Invocation c in invokes.ToArray())
 			{
 				if (c.due > Time.time || !invokes.Contains(c)) continue;
-				if (c.repeat < 0) invokes.Remove(c); else c.due += c.repeat;
+				invokes.Remove(c);
 				if (!c.target.destroyed) Call(c.target, c.method, null);
 			}
 			foreach (MonoBehaviour b in list)
