@@ -109,7 +109,7 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>() ?? AddComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public void SendMessage(string method) { Engine.Send(this, method, null); }
+		public void SendMessage(string method) { Engine.Send(this, method); }
 
 		public static GameObject Find(string name)
 		{
@@ -414,7 +414,7 @@ namespace UnityEngine
 		internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 		internal static int pendingLevel = -1;
 		internal static bool building;
-		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		internal static int SceneIndex(string name)
 		{
@@ -423,30 +423,30 @@ namespace UnityEngine
 			return i;
 		}
 
-		internal static MethodInfo Method(Type type, string name, int args)
+		internal static MethodInfo Method(Type type, string name)
 		{
-			(Type, string, int) key = (type, name, args);
+			(Type, string) key = (type, name);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)
 				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (mi.Name == name && mi.GetParameters().Length == args) { m = mi; break; }
+					if (mi.Name == name && mi.GetParameters().Length == 0) { m = mi; break; }
 			methods[key] = m;
 			return m;
 		}
 
-		internal static void Call(Component c, string name, object[] args)
+		internal static void Call(Component c, string name)
 		{
-			MethodInfo m = Method(c.GetType(), name, args == null ? 0 : args.Length);
+			MethodInfo m = Method(c.GetType(), name);
 			if (m == null) return;
-			try { m.Invoke(c, args); }
+			try { m.Invoke(c, null); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 		}
 
-		internal static void Send(GameObject go, string method, object[] args)
+		internal static void Send(GameObject go, string method)
 		{
 			foreach (Component c in go.components.ToArray())
-				if (!c.destroyed) Call(c, method, args);
+				if (!c.destroyed) Call(c, method);
 		}
 
 		// A component enters the scene: null arrays, lists and strings are made empty, then Awake.
@@ -464,7 +464,7 @@ namespace UnityEngine
 					else if (f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1) f.SetValue(b, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(b, Activator.CreateInstance(f.FieldType));
 				}
-				Call(b, "Awake", null);
+				Call(b, "Awake");
 			}
 		}
 
@@ -569,18 +569,18 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			MonoBehaviour[] list = behaviours.ToArray();
 			foreach (MonoBehaviour b in list)
-				if (Live(b) && !b.engineStarted && !PendingDestroy(b.go)) { b.engineStarted = true; Call(b, "Start", null); }
+				if (Live(b) && !b.engineStarted && !PendingDestroy(b.go)) { b.engineStarted = true; Call(b, "Start"); }
 			if (beforeUpdate != null) beforeUpdate();
 			foreach (MonoBehaviour b in list)
-				if (Live(b) && b.engineStarted) Call(b, "Update", null);
+				if (Live(b) && b.engineStarted) Call(b, "Update");
 			foreach (Invocation c in invokes.ToArray())
 			{
 				if (c.due > Time.time || !invokes.Contains(c)) continue;
 				invokes.Remove(c);
-				if (!c.target.destroyed) Call(c.target, c.method, null);
+				if (!c.target.destroyed) Call(c.target, c.method);
 			}
 			foreach (MonoBehaviour b in list)
-				if (Live(b) && b.engineStarted) Call(b, "LateUpdate", null);
+				if (Live(b) && b.engineStarted) Call(b, "LateUpdate");
 			EndOfFrame();
 		}
 
@@ -688,7 +688,7 @@ namespace UnityEngine
 			Input.mouseHeld = down;
 			Input.mouseDown = down;
 			Input.mouseUp = up;
-			Engine.Frame(() => { if (target) Engine.Send(target, message, null); });
+			Engine.Frame(() => { if (target) Engine.Send(target, message); });
 			Input.mouseDown = Input.mouseUp = false;
 		}
 
@@ -703,7 +703,7 @@ namespace UnityEngine
 			{
 				Input.mousePosition = from + (to - from) * ((float)i / steps);
 				Input.mouseHeld = true;
-				Engine.Frame(() => { if (pressed) Engine.Send(pressed, "OnMouseDrag", null); });
+				Engine.Frame(() => { if (pressed) Engine.Send(pressed, "OnMouseDrag"); });
 			}
 			Mouse(pressed, "OnMouseUp", false, true);
 		}
