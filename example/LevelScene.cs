@@ -87,7 +87,6 @@ public static class LevelScene
 		for (int i = 0; i < 7; i++)
 			manager.playingObjectPrefabs[i] = Piece(ColorNames[i], i, i == 5 ? SpecialType.Destroyer : SpecialType.None).gameObject;
 		manager.playingObjectPrefabs[8] = Piece("coin", 8, SpecialType.None).gameObject;
-		manager.playingObjectPrefabs[8].GetComponent<PlayingObject>().isCoin = true;
 		manager.playingObjectPrefabs[9] = Piece("bomber", 9, SpecialType.Bomber).gameObject;
 		manager.playingObjectPrefabs[9].AddComponent<BomberTouch>();
 		manager.playingObjectPrefabs[12] = Piece("shuffler", 12, SpecialType.Shuffler).gameObject;

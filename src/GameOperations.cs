@@ -3,8 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Runs the turn. AssignNeighbours carries the board on: flagged pieces burst, the columns fall and
 /// refill, new lines burst (each further round raises the combo) until the board rests. At rest a
-/// move is charged, the win spends the remaining moves, a board with no move is shuffled, and on a
-/// tutorial level the next step is shown; after hintDelay seconds of rest a hint shows.
+/// move is charged; once every goal is collected, charged or not, the win spends the remaining
+/// moves; a board with no move is shuffled, and on a tutorial level the next step is shown; after
+/// hintDelay seconds of rest a hint shows.
 /// </summary>
 public class GameOperations : MonoBehaviour
 {
@@ -234,7 +235,7 @@ public class GameOperations : MonoBehaviour
 		foreach (ColumnScript column in manager.gameColumns)
 		{
 			int bottom = column.BottomCell();
-			if (bottom >= 0 && column.playingObjectsScript[bottom] != null && column.playingObjectsScript[bottom].isCoin)
+			if (bottom >= 0 && column.playingObjectsScript[bottom] != null && column.playingObjectsScript[bottom].PrefabIndex == 8)
 				column.playingObjectsScript[bottom].brust = true;
 		}
 		if (MarkLines() && rounds > 0)
@@ -277,8 +278,8 @@ public class GameOperations : MonoBehaviour
 				rules.SetMoves(rules.ActualMoves - 1);
 			spending = false;
 		}
-		else if (charge)
-			rules.SetMoves(rules.ActualMoves - 1);
+		else if (charge || System.Array.TrueForAll(rules.ItemObjects, item => item.GetComponent<CollectItemScript>().AllCollected))
+			rules.SetMoves(rules.ActualMoves - (charge ? 1 : 0));
 		if (rules.Win)
 		{
 			if (rules.ActualMoves > 0)

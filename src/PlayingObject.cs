@@ -10,7 +10,6 @@ public class PlayingObject : MonoBehaviour
 	public int PrefabIndex;
 	public SpecialType specialType;
 	public bool isSpecial;
-	public bool isCoin;
 	public SpecialObjectScript specialObjectScript;
 	public PlayingObject[] adjacentItems = new PlayingObject[4];
 	public ColumnScript myColumnScript;
@@ -41,7 +40,7 @@ public class PlayingObject : MonoBehaviour
 	/// </summary>
 	public int MatchColor()
 	{
-		if (PrefabIndex > 6 || isCoin || specialType == SpecialType.Destroyer)
+		if (PrefabIndex > 6 || specialType == SpecialType.Destroyer)
 			return -1;
 		return PrefabIndex;
 	}
@@ -126,7 +125,7 @@ public class PlayingObject : MonoBehaviour
 
 	void OnMouseUp()
 	{
-		if (!isTouched)
+		if (!isTouched || specialType == SpecialType.Bomber || specialType == SpecialType.Shuffler)
 			return;
 		if (!isSwiping)
 		{
@@ -181,7 +180,7 @@ public class PlayingObject : MonoBehaviour
 		if (specialObjectScript != null)
 			specialObjectScript.AssignBurst();
 		GameManager.instance.CountGoal(PrefabIndex);
-		if (isCoin)
+		if (PrefabIndex == 8)
 		{
 			GameManager.instance.coins++;
 			GameRules.instance.CoinsOnStage--;

@@ -73,10 +73,14 @@ public class SwapTwoObject : MonoBehaviour
 	{
 		GameOperations ops = GameOperations.instance;
 		first.isSwiping = second.isSwiping = false;
-		first.UnSelectMe();
-		second.UnSelectMe();
-		first.UpdateAnimation(false);
-		second.UpdateAnimation(false);
+		foreach (PlayingObject po in new PlayingObject[] { first, second, ops.item1 })
+		{
+			if (po != null)
+			{
+				po.UnSelectMe();
+				po.UpdateAnimation(false);
+			}
+		}
 		ops.item1 = ops.item2 = null;
 		ops.ObjectMoved = null;
 		ops.TouchedMoved = false;

@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
@@ -105,10 +104,8 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T && !c.destroyed) list.Add((T)c);
 			return list.ToArray();
 		}
-		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(); }
 		public Renderer renderer { get { return GetComponent<Renderer>() ?? AddComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 		public void SendMessage(string method) { Engine.Send(this, method); }
 
 		public static GameObject Find(string name)
@@ -128,10 +125,8 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Camera camera { get { return go.camera; } }
-		public Collider collider { get { return go.collider; } }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(); }
 		public void SendMessage(string method) { go.SendMessage(method); }
 	}
@@ -227,11 +222,10 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 		internal override bool Contains(Vector2 p)
 		{
-			Vector3 c = transform.position + center, s = Vector3.Scale(size, transform.localScale);
+			Vector3 c = transform.position, s = Vector3.Scale(size, transform.localScale);
 			return Mathf.Abs(p.x - c.x) <= Mathf.Abs(s.x) / 2 && Mathf.Abs(p.y - c.y) <= Mathf.Abs(s.y) / 2;
 		}
 	}
@@ -284,7 +278,6 @@ namespace UnityEngine
 	{
 		public Transform transform;
 		public Collider collider;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -305,7 +298,6 @@ namespace UnityEngine
 					best = depth;
 					hit.collider = c;
 					hit.transform = go.transform;
-					hit.point = new Vector3(ray.origin.x, ray.origin.y, go.transform.position.z);
 				}
 			}
 			return hit.collider != null;
@@ -392,12 +384,11 @@ namespace UnityEngine
 	{
 		internal static Touch[] touchList = new Touch[0];
 		internal static KeyCode keyHeld;
-		internal static bool mouseHeld, mouseDown, mouseUp;
+		internal static bool mouseDown, mouseUp;
 		public static Vector3 mousePosition { get; internal set; }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 		public static bool GetKey(KeyCode key) { return key != KeyCode.None && keyHeld == key; }
 		public static bool GetKeyDown(KeyCode key) { return GetKey(key); }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 	}
@@ -637,7 +628,7 @@ namespace UnityEngine
 			Time.time = Time.realtimeSinceStartup = 0;
 			Input.touchList = new Touch[0];
 			Input.keyHeld = KeyCode.None;
-			Input.mouseHeld = Input.mouseDown = Input.mouseUp = false;
+			Input.mouseDown = Input.mouseUp = false;
 			Platform = RuntimePlatform.WindowsPlayer;
 			OpenedUrls.Clear();
 			QuitRequested = false;
@@ -685,7 +676,6 @@ namespace UnityEngine
 
 		static void Mouse(GameObject target, string message, bool down, bool up)
 		{
-			Input.mouseHeld = down;
 			Input.mouseDown = down;
 			Input.mouseUp = up;
 			Engine.Frame(() => { if (target) Engine.Send(target, message); });
@@ -702,7 +692,6 @@ namespace UnityEngine
 			for (int i = 1; i <= steps; i++)
 			{
 				Input.mousePosition = from + (to - from) * ((float)i / steps);
-				Input.mouseHeld = true;
 				Engine.Frame(() => { if (pressed) Engine.Send(pressed, "OnMouseDrag"); });
 			}
 			Mouse(pressed, "OnMouseUp", false, true);

@@ -128,11 +128,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random(0);
-		static int currentSeed;
-		public static int seed { get { return currentSeed; } set { currentSeed = value; rng = new System.Random(value); } }
-		// The int form leaves out max; the float form can return max.
+		public static int seed { set { rng = new System.Random(value); } }
+		// Leaves out max.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + value * (max - min); }
-		public static float value { get { return rng.Next(0, 16777217) / 16777216f; } }
 	}
 }

@@ -124,6 +124,20 @@ public class LevelTurnTests
 	}
 
 	[Fact]
+	public void SwipeEndsTheSelectionOfATappedPiece()
+	{
+		LevelHost.Open(2);
+		PlayingObject tapped = LevelHost.At(6, 0);
+		Program.Tap(6, 0);
+		Assert.True(tapped.isSelected);
+		Program.Swipe(4, 3, "left");
+		EngineHost.Run(1);
+		Assert.Equal(tapped, LevelHost.At(6, 0));
+		Assert.False(tapped.isSelected);
+		Assert.Equal(1f, tapped.transform.localScale.x);
+	}
+
+	[Fact]
 	public void CoinReachingTheBottomIsCollected()
 	{
 		LevelHost.Open(2);
@@ -205,6 +219,31 @@ public class LevelSpecialTests
 		Assert.Equal(12, LevelHost.Empty());
 		EngineHost.Run(3);
 		Assert.Equal(19, LevelHost.Moves);
+	}
+
+	[Fact]
+	public void TapOnABomberSetsItOffWithoutSwappingItWithTheSelectedPiece()
+	{
+		LevelHost.Open(12);
+		PlayingObject bomber = LevelHost.At(4, 5);
+		Program.Tap(4, 6);
+		Program.Tap(4, 5);
+		Assert.Equal(bomber, LevelHost.At(4, 5));
+		EngineHost.Run(0.8f);
+		Assert.Equal(12, LevelHost.Empty());
+	}
+
+	[Fact]
+	public void GoalsCollectedWithNoMoveChargedStillWin()
+	{
+		LevelHost.Open(7);
+		foreach (GameObject item in GameRules.instance.ItemObjects)
+			item.GetComponent<CollectItemScript>().AddCollected(99);
+		GameRules.instance.ActualMoves = 1;
+		Program.Tap(1, 1);
+		EngineHost.Run(10);
+		Assert.True(GameRules.instance.Win);
+		Assert.Equal(0f, GameObject.Find("WinPanel").transform.position.y, 1);
 	}
 
 	[Fact]
