@@ -81,9 +81,9 @@ public class ColumnManager : MonoBehaviour {
 	{
 
 		// Random.Range with int arguments excludes its upper bound.
-		int ColIndex = Random.Range(0, numberOfColumns - 1);
+		int ColIndex = Random.Range(0, numberOfColumns);
 		
-		int rndIndex = Random.Range(0 , gameColumns[ColIndex].itemAvailability.GetLength(0) - 1);
+		int rndIndex = Random.Range(0 , gameColumns[ColIndex].itemAvailability.GetLength(0));
 		
 		PlayingObject obj = gameColumns[ColIndex].playingObjectsScript[rndIndex];
 		if(obj != null)

@@ -117,7 +117,15 @@ public class GameControl : MonoBehaviour
 			bf.Binder = new PlayerDataBinder();
 			FileStream file = File.Open(Application.persistentDataPath +"/playerInfo.dat",FileMode.Open);
 			
-			PlayerData data = (PlayerData)bf.Deserialize(file);
+			// A file that does not read leaves data empty, so the check below falls back to defaults.
+			PlayerData data = new PlayerData();
+			try
+			{
+				data = (PlayerData)bf.Deserialize(file);
+			}
+			catch(SerializationException)
+			{
+			}
 			file.Close();
 			
 	

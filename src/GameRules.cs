@@ -214,7 +214,8 @@ public class GameRules : MonoBehaviour
 				// The first level is at build index 3 and maps to slot 0. The check keeps StarID+1
 				// below NumberOLevels, so with 50 levels, build index 52 unlocks nothing.
 				int StarID = Application.loadedLevel-3;
-				GameControl.instance.StarsLevels[StarID] = stars;
+				if(stars > GameControl.instance.StarsLevels[StarID])
+					GameControl.instance.StarsLevels[StarID] = stars;
 				if(Application.loadedLevel-2 < GameControl.instance.NumberOLevels)
 				{
 					GameControl.instance.UnlockedLevels[StarID+1] = 1;

@@ -148,7 +148,7 @@ public class SoundFxManager : MonoBehaviour
 	{
 		if (!SoundEnabled)
 			return;
-		RedySound[UnityEngine.Random.Range(0, RedySound.GetLength(0) - 1)].Play();
+		RedySound[UnityEngine.Random.Range(0, RedySound.GetLength(0))].Play();
 	}
 
 	public void PlayCombo()
@@ -172,7 +172,7 @@ public class SoundFxManager : MonoBehaviour
 		if (!SoundEnabled)
 			return;
 		
-		NinjaSound[UnityEngine.Random.Range(0, NinjaSound.GetLength(0) - 1)].Play();
+		NinjaSound[UnityEngine.Random.Range(0, NinjaSound.GetLength(0))].Play();
 	}
 
 	public void PlayBoom()
@@ -182,7 +182,7 @@ public class SoundFxManager : MonoBehaviour
 		
 		// BoomSound needs at least 5 entries. Clip 4 plays alongside a randomly picked one every
 		// time.
-		BoomSound[UnityEngine.Random.Range(0, BoomSound.GetLength(0)-2)].Play();
+		BoomSound[UnityEngine.Random.Range(0, BoomSound.GetLength(0)-1)].Play();
 		BoomSound[4].Play();
 	}
 
@@ -197,14 +197,14 @@ public class SoundFxManager : MonoBehaviour
 	{
 		if (!SoundEnabled)
 			return;
-		CoinsSound[UnityEngine.Random.Range(0, CoinsSound.GetLength(0) - 1)].Play();
+		CoinsSound[UnityEngine.Random.Range(0, CoinsSound.GetLength(0))].Play();
 	}
 
 	public void PlayWin()
 	{
 		if (!SoundEnabled)
 			return;
-		WinSound[UnityEngine.Random.Range(0, WinSound.GetLength(0) - 1)].Play();
+		WinSound[UnityEngine.Random.Range(0, WinSound.GetLength(0))].Play();
 	}
 
 	public void PlayFiesta()
@@ -230,7 +230,7 @@ public class SoundFxManager : MonoBehaviour
 	{   
 		if (!SoundEnabled)
 			return;
-		SpecialHit[UnityEngine.Random.Range(0, SpecialHit.GetLength(0) - 1)].Play();
+		SpecialHit[UnityEngine.Random.Range(0, SpecialHit.GetLength(0))].Play();
 	}
 	public void PlaySwipe()
 	{

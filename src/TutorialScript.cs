@@ -273,6 +273,7 @@ public class TutorialScript : MonoBehaviour {
 
 		tempPO1.TutorialBlocked = false;
 		print("x: " + xPosition + " y: " + yPosition);
+		if (Tutorials[ActualTutorialNr - 1].AdditionalObjects != null)
 		foreach (Vector2 v2 in Tutorials[ActualTutorialNr - 1].AdditionalObjects) {
 			int tx = (int)v2.x;
 			int ty = (int)v2.y;

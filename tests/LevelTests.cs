@@ -237,13 +237,17 @@ public class LevelSpecialTests
 	public void GoalsCollectedWithNoMoveChargedStillWin()
 	{
 		LevelHost.Open(7);
+		// A replay: two stars were won before, and this win, with one move left, earns none.
+		GameControl.instance.StarsLevels[6] = 2;
+		GameRules.instance.SetMoves(1);
 		foreach (GameObject item in GameRules.instance.ItemObjects)
 			item.GetComponent<CollectItemScript>().AddCollected(99);
-		GameRules.instance.ActualMoves = 1;
 		Program.Tap(1, 1);
 		EngineHost.Run(10);
 		Assert.True(GameRules.instance.Win);
 		Assert.Equal(0f, GameObject.Find("WinPanel").transform.position.y, 1);
+		Assert.Equal(0, GameRules.instance.stars);
+		Assert.Equal(2, GameControl.instance.StarsLevels[6]);
 	}
 
 	[Fact]
@@ -406,8 +410,11 @@ public class LevelSceneTests
 		Assert.Equal(14, LevelHost.Moves);
 		Assert.True(TutorialScript.instance.Tutorials[1].OnlyInfo);
 		Assert.Equal(2, TutorialScript.instance.ActualTutorialNr);
+		// A tap step may name no other pieces at all.
+		TutorialScript.instance.Tutorials[2].AdditionalObjects = null;
 		EngineHost.Run(6);
 		Assert.Equal(3, TutorialScript.instance.ActualTutorialNr);
+		Assert.InRange(TutorialScript.instance.Hand.transform.localPosition.y, -0.41f, -0.1f);
 		Program.Swipe(1, 6, "up");
 		EngineHost.Run(1);
 		Assert.Equal(14, LevelHost.Moves);
