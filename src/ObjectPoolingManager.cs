@@ -41,30 +41,30 @@ public class ObjectPoolingManager : MonoBehaviour {
         for (int i = 0; i < maxCacheFurries; ++i)  
         {
             GameObject go = (GameObject)Instantiate(GameManager.instance.playingObjectPrefabs[0], Vector3.zero, Quaternion.identity);
-            PlayingObject maxCacheFurriesignore = go.GetComponent<PlayingObject>();
-            cacheObject1.Add(maxCacheFurriesignore);
-            maxCacheFurriesignore.transform.parent = instance.transform;
-            maxCacheFurriesignore.ObjectDisable();
+            PlayingObject furrieObject = go.GetComponent<PlayingObject>();
+            cacheObject1.Add(furrieObject);
+            furrieObject.transform.parent = instance.transform;
+            furrieObject.ObjectDisable();
         }
 
 
         for (int i = 0; i < maxCacheFurries; ++i) 
         {
             GameObject go = (GameObject)Instantiate(GameManager.instance.playingObjectPrefabs[1], Vector3.zero, Quaternion.identity);
-            PlayingObject maxCacheFurriesignore = go.GetComponent<PlayingObject>();
-            cacheObject2.Add(maxCacheFurriesignore);
-            maxCacheFurriesignore.transform.parent = instance.transform;
-            maxCacheFurriesignore.ObjectDisable();
+            PlayingObject furrieObject = go.GetComponent<PlayingObject>();
+            cacheObject2.Add(furrieObject);
+            furrieObject.transform.parent = instance.transform;
+            furrieObject.ObjectDisable();
         }
 
 
         for (int i = 0; i < maxCacheFurries; ++i) 
         {
             GameObject go = (GameObject)Instantiate(GameManager.instance.playingObjectPrefabs[2], Vector3.zero, Quaternion.identity);
-            PlayingObject maxCacheFurriesignore = go.GetComponent<PlayingObject>();
-            cacheObject3.Add(maxCacheFurriesignore);
-            maxCacheFurriesignore.transform.parent = instance.transform;
-            maxCacheFurriesignore.ObjectDisable();
+            PlayingObject furrieObject = go.GetComponent<PlayingObject>();
+            cacheObject3.Add(furrieObject);
+            furrieObject.transform.parent = instance.transform;
+            furrieObject.ObjectDisable();
         }
         
 
@@ -73,10 +73,10 @@ public class ObjectPoolingManager : MonoBehaviour {
         for (int i = 0; i < maxCacheFurries; ++i) 
         { 
             GameObject go = (GameObject)Instantiate(GameManager.instance.playingObjectPrefabs[3], Vector3.zero, Quaternion.identity);
-            PlayingObject maxCacheFurriesignore = go.GetComponent<PlayingObject>();
-            cacheObject4.Add(maxCacheFurriesignore);
-            maxCacheFurriesignore.transform.parent = instance.transform;
-            maxCacheFurriesignore.ObjectDisable();
+            PlayingObject furrieObject = go.GetComponent<PlayingObject>();
+            cacheObject4.Add(furrieObject);
+            furrieObject.transform.parent = instance.transform;
+            furrieObject.ObjectDisable();
         }
 
 
@@ -84,10 +84,10 @@ public class ObjectPoolingManager : MonoBehaviour {
         for (int i = 0; i < maxCacheFurries; ++i) 
         { 
             GameObject go = (GameObject)Instantiate(GameManager.instance.playingObjectPrefabs[4], Vector3.zero, Quaternion.identity);
-            PlayingObject maxCacheFurriesignore = go.GetComponent<PlayingObject>();
-            cacheObject5.Add(maxCacheFurriesignore);
-            maxCacheFurriesignore.transform.parent = instance.transform;
-            maxCacheFurriesignore.ObjectDisable();
+            PlayingObject furrieObject = go.GetComponent<PlayingObject>();
+            cacheObject5.Add(furrieObject);
+            furrieObject.transform.parent = instance.transform;
+            furrieObject.ObjectDisable();
         }
 
 
@@ -95,19 +95,19 @@ public class ObjectPoolingManager : MonoBehaviour {
         for (int i = 0; i < maxCacheFurries; ++i) 
         { 
             GameObject go = (GameObject)Instantiate(GameManager.instance.playingObjectPrefabs[5], Vector3.zero, Quaternion.identity);
-            PlayingObject maxCacheFurriesignore = go.GetComponent<PlayingObject>();
-            cacheObject6.Add(maxCacheFurriesignore);
-            maxCacheFurriesignore.transform.parent = instance.transform;
-            maxCacheFurriesignore.ObjectDisable();
+            PlayingObject furrieObject = go.GetComponent<PlayingObject>();
+            cacheObject6.Add(furrieObject);
+            furrieObject.transform.parent = instance.transform;
+            furrieObject.ObjectDisable();
         }
 
         for (int i = 0; i < maxCacheFurries; ++i)
         {
             GameObject go = (GameObject)Instantiate(GameManager.instance.playingObjectPrefabs[6], Vector3.zero, Quaternion.identity);
-            PlayingObject maxCacheFurriesignore = go.GetComponent<PlayingObject>();
-            cacheObject7.Add(maxCacheFurriesignore);
-            maxCacheFurriesignore.transform.parent = instance.transform;
-            maxCacheFurriesignore.ObjectDisable();
+            PlayingObject furrieObject = go.GetComponent<PlayingObject>();
+            cacheObject7.Add(furrieObject);
+            furrieObject.transform.parent = instance.transform;
+            furrieObject.ObjectDisable();
         }
 
 
@@ -156,7 +156,7 @@ public class ObjectPoolingManager : MonoBehaviour {
         if (tempList.Count > 0)
         {
             int last = tempList.Count;
-            PlayingObject _newTile = tempList[last - 1];
+            PlayingObject newTile = tempList[last - 1];
             tempList[last - 1].ObjectEnable();
             tempList[last - 1].transform.position = position;
             // The piece leaves the pool here, so it cannot be handed out twice until it is
@@ -164,13 +164,11 @@ public class ObjectPoolingManager : MonoBehaviour {
             tempList.Remove(tempList[last - 1]);
 
 
-            return _newTile;
+            return newTile;
         }
         else
         {
-            GameObject temp = GameManager.instance.playingObjectPrefabs[PrefabIndex];
-            PlayingObject temp_ = temp.GetComponent<PlayingObject>();
-            PlayingObject newTile = (PlayingObject)Instantiate(temp_, position, Quaternion.identity);
+            PlayingObject newTile = (PlayingObject)Instantiate(GameManager.instance.playingObjectPrefabs[PrefabIndex].GetComponent<PlayingObject>(), position, Quaternion.identity);
             newTile.ObjectEnable();
             return newTile;
         }

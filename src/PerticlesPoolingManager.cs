@@ -175,7 +175,7 @@ public class PerticlesPoolingManager : MonoBehaviour {
         if (tempList.Count > 0)
         {
             int last = tempList.Count;
-            ParticleEffect _newTile = tempList[last - 1];
+            ParticleEffect newTile = tempList[last - 1];
             tempList[last - 1].Play();
             // Setting cached to false is what lets the effect's LateUpdate send it back through
             // DestroyInCache once its particles die.
@@ -185,51 +185,51 @@ public class PerticlesPoolingManager : MonoBehaviour {
             tempList.Remove(tempList[last - 1]);
 
 
-            return _newTile;
+            return newTile;
         }
         else
         {
-            ParticleEffect temp;
+            ParticleEffect prefab;
             switch (particleType)
             {
                 case ParticlesType.Points:
-                    temp = GamePrefabs.instance.pointsParticle;
+                    prefab = GamePrefabs.instance.pointsParticle;
                     break;
                 case ParticlesType.EndParticlesPuff:
-                    temp = GamePrefabs.instance.endParticle;
+                    prefab = GamePrefabs.instance.endParticle;
                     break;
                 case ParticlesType.BasicExplosion:
-                    temp = GamePrefabs.instance.basicExplosionParticle;
+                    prefab = GamePrefabs.instance.basicExplosionParticle;
                     break;
                 case ParticlesType.FiestaExplosion:
-                    temp = GamePrefabs.instance.fiestaExplosionParticle;
+                    prefab = GamePrefabs.instance.fiestaExplosionParticle;
                     break;
                 case ParticlesType.StrongerExplosion:
-                    temp = GamePrefabs.instance.strongerExplosionParticle;
+                    prefab = GamePrefabs.instance.strongerExplosionParticle;
                     break;
                 case ParticlesType.StrongerTextExplosion:
-                    temp = GamePrefabs.instance.strongerTextExplosionParticle;
+                    prefab = GamePrefabs.instance.strongerTextExplosionParticle;
                     break;
                 case ParticlesType.CoinPoints:
-                    temp = GamePrefabs.instance.coinPointsParticle;
+                    prefab = GamePrefabs.instance.coinPointsParticle;
                     break;
                 case ParticlesType.CoinExplosion:
-                    temp = GamePrefabs.instance.coinExplosionParticle;
+                    prefab = GamePrefabs.instance.coinExplosionParticle;
                     break;
                 case ParticlesType.CoinEnd:
-                    temp = GamePrefabs.instance.coinEndParticle;
+                    prefab = GamePrefabs.instance.coinEndParticle;
                     break;
                 case ParticlesType.SpecialExplosion:
-                    temp = GamePrefabs.instance.SpecialExplosionParticle;
+                    prefab = GamePrefabs.instance.SpecialExplosionParticle;
                     break;
 
                 default:
-                    temp = GamePrefabs.instance.pointsParticle;
+                    prefab = GamePrefabs.instance.pointsParticle;
                     break;
             }
             
             // This copy is not added to any pool here; it enters one only through DestroyInCache.
-            ParticleEffect newTile = (ParticleEffect)Instantiate(temp, position, Quaternion.identity);
+            ParticleEffect newTile = (ParticleEffect)Instantiate(prefab, position, Quaternion.identity);
             newTile.Play();
             newTile.cached = false;
             return newTile;
