@@ -56,7 +56,7 @@ public class ColumnManager : MonoBehaviour {
 			{
 				gameColumns[i].columnIndex = i;
 					
-				float newPos = (float)i;
+				float newPos = i;
 					
 				newPos *= GameManager.instance.gapBetweenObjects;
 				newPos = centerPoint - newPos;
@@ -138,14 +138,11 @@ public class ColumnManager : MonoBehaviour {
 		// DestroyLastMoves.
 		GameOperations.instance.SpecialMove = true;
 		
-		int ColIndex = col;
-		int rowIndex = row;
-		
-		PlayingObject obj = gameColumns[ColIndex].playingObjectsScript[rowIndex];
+		PlayingObject obj = gameColumns[col].playingObjectsScript[row];
 		if(obj != null)
 		{
 			GameObject explosion = (GameObject)Instantiate(GamePrefabs.instance.bombExplosionParticlePrefab, obj.transform.position, Quaternion.identity);
-			GameObject explosion2 = (GameObject)Instantiate(GamePrefabs.instance.comboParticle2, obj.transform.position, Quaternion.identity);
+			Instantiate(GamePrefabs.instance.comboParticle2, obj.transform.position, Quaternion.identity);
 			explosion.transform.Rotate(90f,0,0);
 			obj.brust = true;
 			
@@ -241,10 +238,7 @@ public class ColumnManager : MonoBehaviour {
 	{
 		GameOperations.instance.StopShowingHint();
 		
-		int ColIndex = col;
-		int rowIndex = row;
-		
-		PlayingObject obj = gameColumns[ColIndex].playingObjectsScript[rowIndex];
+		PlayingObject obj = gameColumns[col].playingObjectsScript[row];
 		
 		if(obj != null)
 		{

@@ -58,9 +58,9 @@ public class GameRules : MonoBehaviour
 		
 		waypointManager.name = "WaypointManager";
 		waypointManager.transform.parent = DownBar.transform;
-		Sash temp3 = (Sash ) Instantiate(sashPrefab, new Vector3(0,0,1.3f), Quaternion.identity);
-		temp3.name = "Sash";
-		temp3.transform.parent = DownBar.transform;
+		Sash tempSash = (Sash ) Instantiate(sashPrefab, new Vector3(0,0,1.3f), Quaternion.identity);
+		tempSash.name = "Sash";
+		tempSash.transform.parent = DownBar.transform;
 		
 		UpBar.transform.FindChild("LevelLabel").GetComponent<tk2dTextMesh>().text = Application.loadedLevelName;
 		// Bars move to half the screen height in world units. With native width 960, screen width
@@ -80,8 +80,6 @@ public class GameRules : MonoBehaviour
 		// from counting as a win.
 		SetMoves(AllMoves);
 		
-		float widhtItem = UpBar.transform.GetChild(0).transform.renderer.bounds.size.x;
-		float posYitem = UpBar.transform.position.y;
 		ItemObjects = new GameObject[CollectItemColors.GetLength(0)];
 		startTargetShowObject.GetComponent<StartTargetObject>().SetCollectedItemsNr(CollectItemColors.GetLength(0));
 		for(int i = 0;i < CollectItemColors.GetLength(0);i++)
@@ -107,12 +105,12 @@ public class GameRules : MonoBehaviour
 			}
 			Vector3 pos = new Vector3(ItemPosition,-1.5f,1);
 			GameObject tempObj = (GameObject) Instantiate(collectItemObject, pos, Quaternion.identity);
-			((GameObject)tempObj).transform.parent = UpBar.transform;
+			tempObj.transform.parent = UpBar.transform;
 			tempObj.transform.localPosition = pos;
 			
 			// A second copy of each goal appears on the start target panel.
 			GameObject tempObj2 = (GameObject) Instantiate(collectItemObject, pos, Quaternion.identity);
-			((GameObject)tempObj2).transform.parent = startTargetShowObject.transform;
+			tempObj2.transform.parent = startTargetShowObject.transform;
 			startTargetShowObject.GetComponent<StartTargetObject>().AddCollectItem(i,tempObj2);
 			Vector3 pos2 = new Vector3(tempObj2.transform.localPosition.x,-.1f,1);
 			tempObj2.transform.localPosition =pos2;
@@ -236,8 +234,6 @@ public class GameRules : MonoBehaviour
 		}
 		
 		iTween.PunchScale(MovesVar, iTween.Hash("x",0.2, "y", 0.2, "z", 0.2,"time", 0.5));
-		
-		return;
 	}
 	
 	// Update is called once per frame

@@ -89,7 +89,7 @@ public class WinMenu : MonoBehaviour
                 "ignoretimescale", true,
                     "time", 0.5));
 
-                GameObject smallStarParts = (GameObject)Instantiate(GamePrefabs.instance.SmallStarParticles, Stars[starsToShow].transform.position, Quaternion.identity);
+                Instantiate(GamePrefabs.instance.SmallStarParticles, Stars[starsToShow].transform.position, Quaternion.identity);
 
                 SoundFxManager.instance.PlayCoin();
 

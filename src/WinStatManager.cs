@@ -34,7 +34,6 @@ public class WinStatManager : MonoBehaviour
 		for(int i = 0; i < iter; ++i)
 		{ tmp += "0";}
 		ScoreVar.text = tmp + scorePleace.ToString();
-		scoreStr = tmp + scorePleace.ToString();
 
 		
 		string coinStr = coinsPleace.ToString();
