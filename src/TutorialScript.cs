@@ -183,7 +183,7 @@ public class TutorialScript : MonoBehaviour {
 
 			float tempTime1 = 1.5f;
 			float tempMax1 = -0.54f;
-			float tempMix2 = -1.22f;
+			float tempMin2 = -1.22f;
 			HandPosition1 = tempPO1.transform.position;
 			HandPosition2 = tempPO2.transform.position;
 			Hand.transform.localPosition = new Vector3(-0.54f, -0.54f, 1f);
@@ -201,7 +201,7 @@ public class TutorialScript : MonoBehaviour {
 			if (Tutorials[ActualTutorialNr - 1].Vectical) {
 				if (tempForward) {
 
-					Hand.transform.localPosition = new Vector3(-0.54f, tempMix2, 1f);
+					Hand.transform.localPosition = new Vector3(-0.54f, tempMin2, 1f);
 					iTween.MoveTo(Hand.transform.gameObject, iTween.Hash("position", new Vector3(Hand.transform.localPosition.x, tempMax1, Hand.transform.localPosition.z),
 
 					"time", tempTime1, "EaseType", "easeOutQuad", "looptype", iTween.LoopType.loop, "islocal", true));
@@ -209,20 +209,20 @@ public class TutorialScript : MonoBehaviour {
 
 				} else {
 					Hand.transform.localPosition = new Vector3(-0.54f, tempMax1, 1f);
-					iTween.MoveTo(Hand.transform.gameObject, iTween.Hash("position", new Vector3(Hand.transform.localPosition.x, tempMix2, Hand.transform.localPosition.z),
+					iTween.MoveTo(Hand.transform.gameObject, iTween.Hash("position", new Vector3(Hand.transform.localPosition.x, tempMin2, Hand.transform.localPosition.z),
 
 					"time", tempTime1, "EaseType", "easeOutQuad", "looptype", iTween.LoopType.loop, "islocal", true));
 				}
 			} else {
 				if (tempForward) {
-					Hand.transform.localPosition = new Vector3(tempMix2, -0.54f, 1f);
+					Hand.transform.localPosition = new Vector3(tempMin2, -0.54f, 1f);
 					iTween.MoveTo(Hand.transform.gameObject, iTween.Hash("position", new Vector3(tempMax1, Hand.transform.localPosition.y, Hand.transform.localPosition.z),
 
 					"time", tempTime1, "EaseType", "easeOutQuad", "looptype", iTween.LoopType.loop, "islocal", true));
 
 				} else {
-					Hand.transform.localPosition = new Vector3(-0.54f, -0.54f, 1f);
-					iTween.MoveTo(Hand.transform.gameObject, iTween.Hash("position", new Vector3(tempMix2, Hand.transform.localPosition.y, Hand.transform.localPosition.z),
+					Hand.transform.localPosition = new Vector3(tempMax1, -0.54f, 1f);
+					iTween.MoveTo(Hand.transform.gameObject, iTween.Hash("position", new Vector3(tempMin2, Hand.transform.localPosition.y, Hand.transform.localPosition.z),
 
 					"time", tempTime1, "EaseType", "easeOutQuad", "looptype", iTween.LoopType.loop, "islocal", true));
 				}
@@ -284,13 +284,13 @@ public class TutorialScript : MonoBehaviour {
 
 		float tempTime1 = 0.5f;
 		Vector3 tempMax1 = new Vector3(-0.6f, -0.1f, 1f);
-		Vector3 tempMix2 = new Vector3(-0.31f, -0.41f, 1f);
+		Vector3 tempMin2 = new Vector3(-0.31f, -0.41f, 1f);
 
 		HandPosition1 = tempPO1.transform.position;
 		HandObject.transform.position = HandPosition1 + new Vector3(0, 0, 1.5f);
 
 		Hand.transform.localPosition = tempMax1;
-		iTween.MoveTo(Hand.transform.gameObject, iTween.Hash("position", tempMix2,
+		iTween.MoveTo(Hand.transform.gameObject, iTween.Hash("position", tempMin2,
 
 		"time", tempTime1, "EaseType", "easeOutQuad", "looptype", iTween.LoopType.loop, "islocal", true));
 
@@ -318,7 +318,7 @@ public class TutorialScript : MonoBehaviour {
 		gobject.TutorialSelected = true;
 		int tempIndex = gobject.indexInColumn;
 		if (gobject.myColumnScript.jellyObjects2[tempIndex] != null) {
-			GameObject tempJelly = (GameObject)gobject.myColumnScript.jellyObjects2[tempIndex];
+			GameObject tempJelly = gobject.myColumnScript.jellyObjects2[tempIndex];
 			Vector3 tempPos2 = new Vector3(tempJelly.transform.localPosition.x, tempJelly.transform.localPosition.y, tempStonePlasticZ);
 			tempJelly.transform.localPosition = tempPos2;
 		}
@@ -329,7 +329,7 @@ public class TutorialScript : MonoBehaviour {
 			return;
 		}
 		if (gobject.myColumnScript.jellyObjects[tempIndex] != null) {
-			GameObject tempJelly = (GameObject)gobject.myColumnScript.jellyObjects[tempIndex];
+			GameObject tempJelly = gobject.myColumnScript.jellyObjects[tempIndex];
 			Vector3 tempPos2 = new Vector3(tempJelly.transform.localPosition.x, tempJelly.transform.localPosition.y, tempPopcicle);
 			tempJelly.transform.localPosition = tempPos2;
 		}
@@ -348,7 +348,7 @@ public class TutorialScript : MonoBehaviour {
 		int tempIndex = gobject.indexInColumn;
 
 		if (gobject.myColumnScript != null && gobject.myColumnScript.jellyObjects2[tempIndex] != null) {
-			GameObject tempJelly = (GameObject)gobject.myColumnScript.jellyObjects2[tempIndex];
+			GameObject tempJelly = gobject.myColumnScript.jellyObjects2[tempIndex];
 			Vector3 tempPos2 = new Vector3(tempJelly.transform.localPosition.x, tempJelly.transform.localPosition.y, tempStoneZ);
 			tempJelly.transform.localPosition = tempPos2;
 		}
@@ -356,7 +356,7 @@ public class TutorialScript : MonoBehaviour {
 			return;
 		}
 		if (gobject.myColumnScript.jellyObjects[tempIndex] != null) {
-			GameObject tempJelly = (GameObject)gobject.myColumnScript.jellyObjects[tempIndex];
+			GameObject tempJelly = gobject.myColumnScript.jellyObjects[tempIndex];
 			Vector3 tempPos2 = new Vector3(tempJelly.transform.localPosition.x, tempJelly.transform.localPosition.y, tempPopcicle);
 			tempJelly.transform.localPosition = tempPos2;
 		}
