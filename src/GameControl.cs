@@ -173,10 +173,10 @@ public class GameControl : MonoBehaviour
 	public void ShowRatePopup()
 	{
 		//Android only
-		MobileNativeRateUs br = new MobileNativeRateUs("Like this game?", "Please rate to support future updates!");
-		br.SetAndroidAppUrl("market://details?id=com.beltetra.furries");
-		br.OnComplete += OnRatePopUpClose;
-    	br.Start ();
+		MobileNativeRateUs ratePopup = new MobileNativeRateUs("Like this game?", "Please rate to support future updates!");
+		ratePopup.SetAndroidAppUrl("market://details?id=com.beltetra.furries");
+		ratePopup.OnComplete += OnRatePopUpClose;
+    	ratePopup.Start ();
 	}
 	
 	private void OnRatePopUpClose(MNDialogResult result) 
